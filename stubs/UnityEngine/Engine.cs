@@ -198,17 +198,11 @@ namespace UnityEngine
 
         internal abstract Vector3 extents { get; }
 
-        internal bool Overlaps(Collider o)
-        {
-            Vector3 d = transform.position - o.transform.position, e = extents + o.extents;
-            return Math.Abs(d.x) < e.x && Math.Abs(d.y) < e.y && Math.Abs(d.z) < e.z;
-        }
+        static bool Within(Vector3 d, Vector3 e) => Math.Abs(d.x) < e.x && Math.Abs(d.y) < e.y && Math.Abs(d.z) < e.z;
 
-        internal bool Contains(Vector3 p)
-        {
-            Vector3 d = p - transform.position, e = extents;
-            return Math.Abs(d.x) < e.x && Math.Abs(d.y) < e.y && Math.Abs(d.z) < e.z;
-        }
+        internal bool Overlaps(Collider o) => Within(transform.position - o.transform.position, extents + o.extents);
+
+        internal bool Contains(Vector3 p) => Within(p - transform.position, extents);
 
         /// <summary>The distance along the ray to the box, or -1 when the ray misses it.</summary>
         internal float Cast(Vector3 origin, Vector3 dir)
