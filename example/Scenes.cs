@@ -77,9 +77,7 @@ namespace Example
             applause.AddComponent<AudioSource>();
             applause.SetActive(false);
 
-            GameObject beer = Hero("beer", 0, cam), bunny = Hero("bunny", -2, cam), elephant = Hero("elephant", -4, cam);
-            beer.GetComponent<PlayerMovement>().enabled = true;
-            beer.transform.FindChild("collider").tag = "Player";
+            GameObject beer = Hero("beer", 0, cam, true), bunny = Hero("bunny", -2, cam, false), elephant = Hero("elephant", -4, cam, false);
             Box(Thing("ground", 17, -0.5f), 70, 1, false);
 
             GameObject car = Thing("car", 18, 0.5f);
@@ -149,7 +147,8 @@ namespace Example
             cam.AddComponent<AudioSource>();
         }
 
-        static GameObject Hero(string name, float x, GameObject cam)
+        /// <summary>Only the hero who plays is moved, and his collider is tagged Player.</summary>
+        static GameObject Hero(string name, float x, GameObject cam, bool plays)
         {
             GameObject hero = Thing(name, x, 0);
             hero.tag = "Player";
@@ -158,9 +157,9 @@ namespace Example
             hero.AddComponent<Animator>();
             PlayerMovement move = hero.AddComponent<PlayerMovement>();
             move.camera = cam;
-            move.enabled = false;
+            move.enabled = plays;
             GameObject collider = Thing("collider", x, 0, hero.transform);
-            collider.tag = "PlayerDisabled";
+            collider.tag = plays ? "Player" : "PlayerDisabled";
             Box(collider, 1, 1, true);
             return hero;
         }

@@ -72,12 +72,10 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>A blank image: only its size is kept.</summary>
+    /// <summary>A blank image.</summary>
     public class Texture2D : Texture
     {
-        public readonly int width, height;
-
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class GUIStyle
