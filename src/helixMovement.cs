@@ -34,7 +34,7 @@ public class helixMovement : MonoBehaviour {
     void Start()
     {
         move = new Vector3(0, 0, 0);
-        cyrrentRot = new Quaternion(0, 0, 0, 0);
+        cyrrentRot = Quaternion.identity;
         this.transform.rotation = cyrrentRot;//helicopter stay start position
     }
 

@@ -219,6 +219,7 @@ public class GameTests
         Run("touch 11 500 680 1100 680");
         Assert.Equal(new Vector3(2.4f, 2.4f, 0).ToString(), heli.GetComponent<Rigidbody>().velocity.ToString());
         Assert.True(heli.transform.rotation.z < 0);
+        Assert.Equal(1, heli.transform.rotation.w);
         Assert.NotEqual(0, rotor.transform.rotation.y);
         Run("click 1160 360");
         Assert.Equal(100, rotor.RotarSpeed);
