@@ -21,7 +21,7 @@ namespace CompleteProject
 
         Vector3 offset;
 
-        public void swichDirection()
+        public void switchDirection()
         {
             // Mirrors the horizontal offset so the camera leads on the other side of the target.
             offset.x *= -1;
@@ -74,15 +74,15 @@ namespace CompleteProject
 
 
             float iconSize = 100;
-            float betwinIcon = 20;
+            float betweenIcons = 20;
             // Hero icons start one icon height above the top edge and slide down to
             // playersButtonPosMax.
             playersButtonPosCurrent =  -iconSize;
             // With size 100 and gap 20, the icons sit at centre - 170, centre - 50 and centre +
             // 70.
-            beer_iconRect = new Rect(halfWidth - iconSize - (iconSize/2) - betwinIcon, playersButtonPosCurrent, iconSize, iconSize);
+            beer_iconRect = new Rect(halfWidth - iconSize - (iconSize/2) - betweenIcons, playersButtonPosCurrent, iconSize, iconSize);
             bunny_iconRect = new Rect(halfWidth - (iconSize / 2), playersButtonPosCurrent, iconSize, iconSize);
-            elepant_iconRect = new Rect(halfWidth + (iconSize / 2) + betwinIcon, playersButtonPosCurrent, iconSize, iconSize);
+            elepant_iconRect = new Rect(halfWidth + (iconSize / 2) + betweenIcons, playersButtonPosCurrent, iconSize, iconSize);
 
             float helmSize = iconSize * 2;
             helmRect = new Rect(width - helmSize - 20, height / 2 - helmSize / 2, helmSize, helmSize);
@@ -123,7 +123,7 @@ namespace CompleteProject
             GUI.DrawTexture(posPlaneCamera, planeCamera);
 
             // The return values are ignored; held state is polled in Update through
-            // isTouchContaints, using the same rects.
+            // isTouchInside, using the same rects.
             GUI.RepeatButton(posButtonLeft, buttonLeft, GUIStyle.none);
             GUI.RepeatButton(posButtonRight, buttonRight, GUIStyle.none);
 
@@ -273,7 +273,7 @@ namespace CompleteProject
 
         public bool buttonLeftTouch, buttonUpTouch, buttonRightTouch;
 
-        public bool isTouchContaints(Rect area)
+        public bool isTouchInside(Rect area)
         {
 
             // Any touch counts, so several buttons can be held at once.
@@ -320,9 +320,9 @@ namespace CompleteProject
                     helmActive = false;
                 }
             }
-            buttonLeftTouch = isTouchContaints(posButtonLeft);
-            buttonUpTouch = isTouchContaints(posButtonUp);
-            buttonRightTouch = isTouchContaints(posButtonRight);
+            buttonLeftTouch = isTouchInside(posButtonLeft);
+            buttonUpTouch = isTouchInside(posButtonUp);
+            buttonRightTouch = isTouchInside(posButtonRight);
 
             // Slide speed is 300 pixels per second; at 60 fps that is 5 pixels per frame.
             time = Time.deltaTime * 300;

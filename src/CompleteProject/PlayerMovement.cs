@@ -37,13 +37,13 @@ namespace CompleteProject
 
         private string[] noColliderTags = new string[] { "car" };
 
-        private float jumpDirection = 0.45f;
+        private float groundRayLength = 0.45f;
 
         //turning.
         private float beforeH = 1;
         private float val;
-        private float rotateAnlge;
-        private bool isRotare;
+        private float rotateAngle;
+        private bool isRotating;
         private float radius = 3;
         private float height = 2;
 
@@ -102,11 +102,11 @@ namespace CompleteProject
             // Three rays are cast from 0.4 above the feet at x-0.3, x and x+0.3, each 0.45 long,
             // so ground is found down to 0.05 below the pivot and a ledge under either edge still
             // counts.
-            if (Physics.Raycast(point + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, jumpDirection) && checkCollider(hit))
+            if (Physics.Raycast(point + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, groundRayLength) && checkCollider(hit))
                 return true;
-            if (Physics.Raycast(transform.position + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, jumpDirection) && checkCollider(hit))
+            if (Physics.Raycast(transform.position + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, groundRayLength) && checkCollider(hit))
                 return true;
-            if (Physics.Raycast(point2 + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, jumpDirection) && checkCollider(hit))
+            if (Physics.Raycast(point2 + Vector3.up * RAYCAST_JUMP_DIST, Vector3.down, out hit, groundRayLength) && checkCollider(hit))
                 return true;
 
             return false;
@@ -162,20 +162,20 @@ namespace CompleteProject
                 }
             }
 
-            if (isRotare)
+            if (isRotating)
             {
-                if (rotateAnlge > 0)
+                if (rotateAngle > 0)
                 {
                     // Turns at 500 degrees per second, so a 180 degree reversal takes about 0.36
                     // s.
                     val = Time.deltaTime * TIME_ROTATE;
                     rotY += val;
-                    if (rotY >= rotateAnlge)
+                    if (rotY >= rotateAngle)
                     {
-                        isRotare = false;
+                        isRotating = false;
                         // Trims the final step so the total turn is exactly 90 degrees; rotY is
                         // then set to the end heading, 90 or -90.
-                        val += rotateAnlge - rotY;
+                        val += rotateAngle - rotY;
                         rotY = 90;
                     }
                 }
@@ -183,10 +183,10 @@ namespace CompleteProject
                 {
                     val = Time.deltaTime * TIME_ROTATE * -1;
                     rotY += val;
-                    if (rotY <= rotateAnlge)
+                    if (rotY <= rotateAngle)
                     {
-                        isRotare = false;
-                        val += rotateAnlge - rotY;
+                        isRotating = false;
+                        val += rotateAngle - rotY;
                         rotY = -90;
                     }
 
@@ -198,13 +198,13 @@ namespace CompleteProject
 
         private void rotate(rotateState rs)
         {
-            cFollow.swichDirection();
+            cFollow.switchDirection();
             if (rs == rotateState.left)
-                rotateAnlge = -90;
+                rotateAngle = -90;
             else
-                rotateAnlge = 90;
+                rotateAngle = 90;
 
-            isRotare = true;
+            isRotating = true;
         }
 
         void Animating(float h)
