@@ -11,7 +11,7 @@ public class helixMovement : MonoBehaviour {
     private CameraFollow cFollow;//get bool values who controler
     private Rigidbody playerRigidbody;//helicopter RB
     private Vector3 move;//player move up,left,right
-    private Quaternion cyrrentRot;//helix curentRotation
+    private Quaternion currentRot;//helix curentRotation
 
     private float speed = 12f;//helicopter speed
     private int direction=1;//direction left or right
@@ -34,35 +34,35 @@ public class helixMovement : MonoBehaviour {
     void Start()
     {
         move = new Vector3(0, 0, 0);
-        cyrrentRot = Quaternion.identity;
-        this.transform.rotation = cyrrentRot;//helicopter stay start position
+        currentRot = Quaternion.identity;
+        this.transform.rotation = currentRot;//helicopter stay start position
     }
 
     void FixedUpdate()
     {
-        // Horizontal sign: -1 left, 0 none, 1 right. It hides the move field inside this method.
-        int move = 0;
+        // Horizontal sign: -1 left, 0 none, 1 right.
+        int moveHor = 0;
         if (cFollow.buttonLeftTouch)//left move
         {
-            move = -1;
-            cyrrentRot = this.transform.rotation;//get x,y,z,w of Rotation
+            moveHor = -1;
+            currentRot = this.transform.rotation;//get x,y,z,w of Rotation
             // Adds 0.007 to z each physics step, more than the 0.005 Update takes back, so the
             // tilt grows while held.
-            cyrrentRot.z += .007f; //rotar right
-            this.transform.rotation = cyrrentRot;//assign new Rotation
+            currentRot.z += .007f; //rotar right
+            this.transform.rotation = currentRot;//assign new Rotation
         }
         else if (cFollow.buttonRightTouch)//right move
         {
-            move = 1;
-            cyrrentRot = this.transform.rotation;//get x,y,z,w of Rotation
-            cyrrentRot.z -= .007f;//rotar left
-            this.transform.rotation = cyrrentRot;//assign new Rotation
+            moveHor = 1;
+            currentRot = this.transform.rotation;//get x,y,z,w of Rotation
+            currentRot.z -= .007f;//rotar left
+            this.transform.rotation = currentRot;//assign new Rotation
         }
 
         if (cFollow.buttonUpTouch) //fly move
-            Move(move, 1);
+            Move(moveHor, 1);
         else //down move
-            Move(move);
+            Move(moveHor);
     }
 
     void Update()
@@ -70,15 +70,15 @@ public class helixMovement : MonoBehaviour {
         // Eases z toward 0 by 0.005 per frame. Values within ±0.005 are left as they are.
         if (this.transform.rotation.z > .005f)//help to rotation up and isCollider
         {
-            cyrrentRot = this.transform.rotation;
-            cyrrentRot.z -= .005f;
-            this.transform.rotation = cyrrentRot;
+            currentRot = this.transform.rotation;
+            currentRot.z -= .005f;
+            this.transform.rotation = currentRot;
         }
         else if (this.transform.rotation.z < -.005f)//help to rotation up and isCollider
         {
-            cyrrentRot = this.transform.rotation;
-            cyrrentRot.z += .005f;
-            this.transform.rotation = cyrrentRot;
+            currentRot = this.transform.rotation;
+            currentRot.z += .005f;
+            this.transform.rotation = currentRot;
         }
     }
 
