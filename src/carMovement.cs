@@ -32,10 +32,10 @@ public class carMovement : MonoBehaviour {
 			go = 0;
 		}
 		Move(go);
-		giAnim(go);
+		animateWheels(go);
 	}
 
-	void giAnim(float h){
+	void animateWheels(float h){
 		// Clips start or stop only when the input changes, so a held button does not restart them
 		// every physics step. animBefore starts at 0, so resting at start does nothing.
 		if (animBefore != h) {

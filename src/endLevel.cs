@@ -11,7 +11,7 @@ public class endLevel : MonoBehaviour {
 
     private Camera c;
     private Color col;
-    private bool gamaStop;
+    private bool fadeDone;
     private CameraFollow cf;
     private bool isMenu;
     private mainMenu mm;
@@ -26,7 +26,7 @@ public class endLevel : MonoBehaviour {
     public bool reloadLevel = false;
     private float time;
     public string nextLevel;
-    private bool isRemote = true;
+    private bool isZoomingOut = true;
     //true by default. Set to false, if you have a secret level you don't want to save
     public bool saveNextLevel = true;
 
@@ -89,7 +89,7 @@ public class endLevel : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        if (!gamaStop)
+        if (!fadeDone)
         {
             time = Time.deltaTime;
             if (isMenu)
@@ -98,7 +98,7 @@ public class endLevel : MonoBehaviour {
                 dl1.intensity += time;
                 if (dl0.intensity < 0.1f)
                 {
-                    gamaStop = true;
+                    fadeDone = true;
                 }
             }
             else
@@ -111,18 +111,18 @@ public class endLevel : MonoBehaviour {
                 // about one second.
                 if (col.r > 1)
                 {
-                    gamaStop = true;
+                    fadeDone = true;
                 }
             }
         }
-        else if (isRemote)
+        else if (isZoomingOut)
         {
             // At 65 degrees per second, going from 60 to 177 takes about 1.8 seconds.
             c.fieldOfView += Time.deltaTime * 65;
             if (c.fieldOfView > 177)
             {
                 // Cleared before loading so the load starts only once.
-                isRemote = false;
+                isZoomingOut = false;
                 loadNextLevel();
             }
         }
