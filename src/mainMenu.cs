@@ -31,7 +31,6 @@ public class mainMenu : MonoBehaviour
 	void Start ()
     {
         float sw = Screen.width, sh = Screen.height;
-        float sw1_2 = sw / 2f;
         posPlaneCamera = new Rect(0, 0, sw, sh);
 
         //new game, resume, exit
